@@ -20,6 +20,7 @@ using System.Data.SqlTypes;
 using System.Web.Profile;
 using System.Drawing;
 using MSScriptControl;
+using ScriptControl = MSScriptControl.ScriptControl;
 
 
 public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState

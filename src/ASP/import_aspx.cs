@@ -1470,9 +1470,8 @@ namespace ASP {
             #line default
             #line hidden
             #line 747 "Web_Root/import.aspx"
-            // The return ends the script, so showLoad(true) after it does not run from this
-            // handler.
-            @__ctrl.@OnClientClick = "javascript:return checkExtension(); showLoad(true);";
+            // A failed extension check cancels the click; otherwise the loading indicator shows.
+            @__ctrl.@OnClientClick = "javascript:if (!checkExtension()) return false; showLoad(true);";
             #line default
             #line hidden
             #line 756 "Web_Root/import.aspx"
