@@ -82,6 +82,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
         if (Request.QueryString != null && Request.QueryString["file"] != null)
         {
             giveFile();
+            Response.End();
             return;
         }
 
@@ -973,7 +974,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                 data = handleTextQualifier(data, ',', "\"");
                 for (int i =  0; i < data.Length; i++)
                 {
-                    dr[i] = data[i].ToString().Trim();
+                    dr[i] = removeStringFromString(data[i].ToString().Trim(), "\"");
                 }
                 dtSecond.Rows.Add(dr);
                 text = getLineByLine(ref SR);

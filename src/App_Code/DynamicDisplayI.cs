@@ -22,6 +22,11 @@ public class DynamicDisplayI
             if (wc != null && (wc is TextBox || wc is ListControl || wc is CheckBox || wc is FileUpload || wc is IButtonControl))
             {
                 wc.Enabled = false;
+                if (wc is ListControl)
+                {
+                    // Mono renders a disabled list without its disabled attribute
+                    wc.Attributes["disabled"] = "disabled";
+                }
             }
             else if (ctrl is HtmlInputControl || ctrl is HtmlSelect || ctrl is HtmlTextArea || ctrl is HtmlButton)
             {
