@@ -26,6 +26,15 @@ if ! (exec 3<>/dev/tcp/127.0.0.1/"$SQL_PORT") 2>/dev/null; then
   for _ in $(seq 60); do (exec 3<>/dev/tcp/127.0.0.1/"$SQL_PORT") 2>/dev/null && break; sleep 0.5; done
 fi
 
+# Mono's OleDbConnection (the page's Excel path) throws from its finalizer, which would end the
+# hosting server; a copy of it runs with the legacy policy that lets the process go on.
+mkdir -p "$RUN/server"
+cp /usr/lib/mono/4.5/mod-mono-server4.exe "$RUN/server/"
+echo '<configuration><runtime><legacyUnhandledExceptionPolicy enabled="1" /></runtime></configuration>' \
+  > "$RUN/server/mod-mono-server4.exe.config"
+printf '#!/bin/sh\nexec /usr/bin/mono "%s" "$@"\n' "$RUN/server/mod-mono-server4.exe" > "$RUN/server/mod-mono-server4"
+chmod 755 "$RUN/server" "$RUN/server/mod-mono-server4"
+
 M=/usr/lib/apache2/modules
 cat > "$RUN/httpd.conf" <<CONF
 ServerRoot "$RUN"
@@ -44,7 +53,7 @@ DocumentRoot "$SITE"
 <Directory "$SITE">
     Require all granted
 </Directory>
-MonoServerPath import /usr/bin/mod-mono-server4
+MonoServerPath import "$RUN/server/mod-mono-server4"
 MonoApplications import "/:$SITE"
 MonoUnixSocket import "$RUN/home/mod-mono-server"
 MonoSetEnv import MONO_IOMAP=all;HOME=$RUN/home

@@ -56,7 +56,7 @@ public sealed class Browser
         foreach (KeyValuePair<string, string> change in fields ?? new())
         {
             int i = values.FindIndex(v => Matches(v.Key, change.Key));
-            Assert.True(i >= 0, "no form field " + change.Key);
+            Assert.True(i >= 0, "no form field " + change.Key + " in " + Url + ": " + Html);
             values[i] = new(values[i].Key, change.Value);
         }
 
@@ -82,7 +82,8 @@ public sealed class Browser
         {
             ByteArrayContent part = new ByteArrayContent(file ?? Array.Empty<byte>());
             part.Headers.ContentType = new MediaTypeHeaderValue("application/octet-stream");
-            content.Add(part, fileField, fileName);
+            part.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = "\"" + fileField + "\"", FileName = "\"" + fileName + "\"" };
+            content.Add(part);
         }
         HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, new Uri(Url, action)) { Content = content };
         request.Headers.Referrer = Url;
@@ -158,6 +159,10 @@ public static class Db
     {
         using SqliteConnection connection = new SqliteConnection(Connection);
         connection.Open();
+        // The stand-in's triggers bring written bit and datetime values to its stored form; the
+        // tests write them in that form already.
+        connection.CreateFunction("tds_bit", (object value) => value);
+        connection.CreateFunction("tds_datetime", (object value) => value);
         using SqliteCommand command = Command(connection, sql, args);
         return command.ExecuteNonQuery();
     }
