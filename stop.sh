@@ -2,7 +2,10 @@
 # Stops what ./start.sh started: Apache (with its mod-mono-server) and the SQL Server stand-in.
 cd "$(dirname "$0")"
 RUN=${RUN_DIR:-/var/tmp/import-screen}
-[ -f "$RUN/httpd.conf" ] && /usr/sbin/apache2 -f "$RUN/httpd.conf" -k stop
+if [ -f "$RUN/httpd.pid" ]; then
+  /usr/sbin/apache2 -f "$RUN/httpd.conf" -k stop
+  for _ in $(seq 20); do [ -f "$RUN/httpd.pid" ] || break; sleep 0.5; done
+fi
 pkill -f "mod-mono-server4.exe --filename $RUN/home/mod-mono-server" || true
 [ -f "$RUN/tds.pid" ] && kill "$(cat "$RUN/tds.pid")" 2>/dev/null
 rm -f "$RUN/tds.pid"

@@ -66,7 +66,7 @@ public sealed class Browser
         else if (type == "image") values.AddRange(new KeyValuePair<string, string>[] { new(input.Groups[1].Value + ".x", "3"), new(input.Groups[1].Value + ".y", "3") });
         else
         {
-            string target = Regex.Match(form, "(?:name=\"|__doPostBack\\(')([^\"']*\\$" + Regex.Escape(button) + ")[\"']").Groups[1].Value;
+            string target = Regex.Match(form, "(?:name=\"|__doPostBack\\((?:'|&#39;))([^\"'&]*\\$" + Regex.Escape(button) + ")(?:\"|'|&#39;)").Groups[1].Value;
             Assert.False(target == "", "no postback control " + button);
             values.RemoveAll(v => v.Key == "__EVENTTARGET");
             values.Add(new("__EVENTTARGET", target));
