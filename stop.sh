@@ -7,6 +7,10 @@ if [ -f "$RUN/httpd.pid" ]; then
   for _ in $(seq 20); do [ -f "$RUN/httpd.pid" ] || break; sleep 0.5; done
 fi
 pkill -f "mod-mono-server4.exe --filename $RUN/home/mod-mono-server" || true
-[ -f "$RUN/tds.pid" ] && kill "$(cat "$RUN/tds.pid")" 2>/dev/null
+if [ -f "$RUN/tds.pid" ]; then
+  pid=$(cat "$RUN/tds.pid")
+  kill "$pid" 2>/dev/null
+  for _ in $(seq 20); do kill -0 "$pid" 2>/dev/null || break; sleep 0.5; done
+fi
 rm -f "$RUN/tds.pid"
 exit 0
