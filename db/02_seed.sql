@@ -94,6 +94,8 @@ GO
 INSERT INTO companies (af_row_id, company_name, city, created_by, created_at, modified_by, modified_at, owner_id) VALUES (N'cmp_acme', N'Acme Corp', N'Springfield', N'usr_admin', NULL, N'usr_admin', NULL, N'usr_admin');
 GO
 
--- Application configuration: import batch size (getAcrMemValue("101", "batch_size"))
+-- Application configuration: import batch size (getAcrMemValue("101", "batch_size")). The import
+-- counts inserted rows and lists row errors per update event, and the client raises one event per
+-- batch, so each row goes in its own batch.
 INSERT INTO sy_acr_mem (af_row_id, acr_id, member_name, member_value) VALUES (N'acr_101_batch_size', N'101', N'batch_size', N'1');
 GO

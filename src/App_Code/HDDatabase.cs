@@ -44,21 +44,8 @@ public class HDDatabase
     /// </summary>
     public DataTable GetDataTable(string sql)
     {
-        DataTable dt = new DataTable();
-        try
-        {
-            using (SqlConnection con = GetConnection())
-            using (SqlDataAdapter sda = new SqlDataAdapter(sql, con))
-            {
-                sda.Fill(dt);
-            }
-        }
-        catch (Exception ex)
-        {
-            LogWriter.WriteLog("HDDatabase.GetDataTable: Error: " + ex.Message + " SQL: " + sql);
-            throw;
-        }
-        return dt;
+        DataSet ds = GetDataset(sql);
+        return ds.Tables.Count > 0 ? ds.Tables[0] : new DataTable();
     }
 
     /// <summary>
