@@ -1,9 +1,8 @@
 // A stand-in for the Windows MSScriptControl COM component (msscript.ocx), which does not exist
 // under Mono. It evaluates only the small VBScript subset the page events use:
-//  - expressions: numbers, "strings" ("" escapes a quote), True/False/Empty, & + - * / \ Mod ^,
-//    unary minus, parentheses, = <> < > <= >=, Not/And/Or/Xor, variables and calls of script functions;
-//  - AddCode of Function/Sub blocks whose bodies hold Dim, `name = expression`, Exit Function/Sub,
-//    If/ElseIf/Else/End If (block or single-line), blank lines and ' or Rem comments.
+//  - expressions: numbers, "strings" ("" escapes a quote), True/False, & + - * / \ Mod, unary minus,
+//    parentheses, = <> < > <= >=, Not/And/Or, variables and calls of script functions;
+//  - AddCode of Function/Sub blocks whose bodies hold Dim, `name = expression`, blank lines and ' comments.
 // Values follow VBScript: numeric strings act as numbers in arithmetic and comparisons with numbers,
 // "+" of two strings concatenates. Anything outside the subset, and every runtime error, throws.
 using System;
@@ -11,7 +10,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
-using System.Text.RegularExpressions;
 using Expr = System.Func<System.Collections.Generic.Dictionary<string, object>, object>;
 
 namespace MSScriptControl
@@ -34,25 +32,23 @@ namespace MSScriptControl
 
     internal sealed class Stmt
     {
-        internal Stmt(string kind, int line, Expr expr = null, params string[] names)
+        internal Stmt(int line, string[] names, Expr expr = null)
         {
-            Kind = kind;
             Line = line;
-            Expr = expr;
             Names = names;
+            Expr = expr;
         }
 
-        internal readonly string Kind;      // dim, let, if, elseif, else, end, exit
         internal readonly int Line;
-        internal readonly Expr Expr;
-        internal readonly string[] Names;   // the declared names (dim) or the assigned name (let)
+        internal readonly string[] Names;   // the declared names (Dim) or the assigned name
+        internal readonly Expr Expr;        // the assigned value; null for Dim
     }
 
     public class ScriptControl
     {
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
         static readonly HashSet<string> Reserved = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-            { "and", "or", "xor", "not", "mod", "if", "then", "else", "elseif", "end", "dim", "exit", "function", "sub", "true", "false", "empty" };
+            { "and", "or", "not", "mod", "end", "dim", "function", "sub", "true", "false" };
 
         readonly List<Procedure> procs = new List<Procedure>();
         string language = "VBScript";
@@ -90,27 +86,22 @@ namespace MSScriptControl
         {
             var added = new List<Procedure>();
             Procedure cur = null;
-            int ifs = 0;
             string[] lines = (code ?? "").Replace("\r\n", "\n").Replace('\r', '\n').Split('\n');
             for (int i = 0; i < lines.Length; i++)
             {
                 int no = i + 1;
-                string text = lines[i];
-                while (Regex.IsMatch(text, @"\s_\s*$") && i + 1 < lines.Length) text = text.TrimEnd().TrimEnd('_') + " " + lines[++i];
-                if (Regex.IsMatch(text, @"^\s*rem(\s|$)", RegexOptions.IgnoreCase)) continue;
-                List<Tok> toks = Tokenize(text, no);
+                List<Tok> toks = Tokenize(lines[i], no);
                 if (toks.Count == 0) continue;
                 var ps = new Parser(this, toks, no);
                 if (cur == null)
                 {
-                    if (ps.Accept("option")) { ps.ExpectWord("explicit"); ps.End(); continue; }
                     bool isFunction = ps.Accept("function");
                     if (!isFunction && !ps.Accept("sub")) throw Syntax("only Function and Sub blocks are supported at the top level", no);
                     string name = ps.Name();
                     var args = new List<string>();
                     if (ps.Accept("(") && !ps.Accept(")"))
                     {
-                        do { if (!ps.Accept("byval")) ps.Accept("byref"); args.Add(ps.Name()); } while (ps.Accept(","));
+                        do args.Add(ps.Name()); while (ps.Accept(","));
                         ps.Expect(")");
                     }
                     ps.End();
@@ -121,20 +112,12 @@ namespace MSScriptControl
                 }
                 else if (ps.Accept("end"))
                 {
-                    if (ps.Accept("if"))
-                    {
-                        ps.End();
-                        if (ifs-- == 0) throw Syntax("'End If' without 'If'", no);
-                        cur.Body.Add(new Stmt("end", no));
-                        continue;
-                    }
-                    ps.ExpectWord(cur.IsFunction ? "function" : "sub");
+                    ps.Expect(cur.IsFunction ? "function" : "sub");
                     ps.End();
-                    if (ifs != 0) throw Syntax("Expected 'End If'", no);
                     added.Add(cur);
                     cur = null;
                 }
-                else ps.Statement(cur, ref ifs);
+                else ps.Statement(cur);
             }
             if (cur != null) throw Syntax("Expected 'End " + (cur.IsFunction ? "Function" : "Sub") + "'", lines.Length);
             procs.AddRange(added);
@@ -167,41 +150,12 @@ namespace MSScriptControl
 
         static void Execute(Procedure proc, Dictionary<string, object> scope)
         {
-            var ifs = new Stack<bool[]>();   // per open If: { enclosing code active, a branch was taken }
-            bool active = true;
-            bool[] f;
             foreach (Stmt st in proc.Body)
             {
                 try
                 {
-                    switch (st.Kind)
-                    {
-                        case "dim":
-                            foreach (string n in st.Names) if (!scope.ContainsKey(n)) scope[n] = null;
-                            break;
-                        case "let":
-                            if (active) scope[st.Names[0]] = st.Expr(scope);
-                            break;
-                        case "exit":
-                            if (active) return;
-                            break;
-                        case "if":
-                            ifs.Push(new[] { active, false });
-                            goto case "elseif";
-                        case "elseif":
-                            f = ifs.Peek();
-                            active = f[0] && !f[1] && Truth(st.Expr(scope));
-                            f[1] |= active;
-                            break;
-                        case "else":
-                            f = ifs.Peek();
-                            active = f[0] && !f[1];
-                            f[1] = true;
-                            break;
-                        default: // end (of If)
-                            active = ifs.Pop()[0];
-                            break;
-                    }
+                    if (st.Expr != null) scope[st.Names[0]] = st.Expr(scope);
+                    else foreach (string n in st.Names) if (!scope.ContainsKey(n)) scope[n] = null;
                 }
                 catch (ScriptError e) when (!e.Located)
                 {
@@ -272,8 +226,6 @@ namespace MSScriptControl
             return v is string && bool.TryParse(((string)v).Trim(), out b) ? b : (bool?)null;
         }
 
-        static bool Truth(object v) => AsBool(v) ?? Num(v) != 0;
-
         static object Not(object v)
         {
             bool? b = AsBool(v);
@@ -288,11 +240,10 @@ namespace MSScriptControl
             {
                 case "and":
                 case "or":
-                case "xor":
                     bool? x = AsBool(a), y = AsBool(b);
-                    if (x.HasValue && y.HasValue) return op == "and" ? x.Value & y.Value : op == "or" ? x.Value | y.Value : x.Value ^ y.Value;
+                    if (x.HasValue && y.HasValue) return op == "and" ? x.Value & y.Value : x.Value | y.Value;
                     long m = Lng(a), n = Lng(b);
-                    return Number(op == "and" ? m & n : op == "or" ? m | n : m ^ n, true);
+                    return Number(op == "and" ? m & n : m | n, true);
                 case "=":
                 case "<>":
                 case "<":
@@ -312,7 +263,6 @@ namespace MSScriptControl
                 case "+": return Number(p + q, whole);
                 case "-": return Number(p - q, whole);
                 case "*": return Number(p * q, whole);
-                case "^": return Number(Math.Pow(p, q), false);
                 case "/":
                     if (q == 0) throw Fail("Division by zero");
                     return Number(p / q, false);
@@ -374,7 +324,7 @@ namespace MSScriptControl
                 else
                 {
                     string two = i + 1 < s.Length ? s.Substring(i, 2) : "";
-                    string op = two == "<>" || two == "<=" || two == ">=" ? two : "&+-*/\\^()=<>,".IndexOf(c) >= 0 ? c.ToString() : null;
+                    string op = two == "<>" || two == "<=" || two == ">=" ? two : "&+-*/\\()=<>,".IndexOf(c) >= 0 ? c.ToString() : null;
                     if (op == null) throw Syntax("Invalid character '" + c + "'", line);
                     i += op.Length;
                     list.Add(new Tok('o', op));
@@ -388,7 +338,7 @@ namespace MSScriptControl
             // Binary operator levels, loosest first; null marks the level of unary Not.
             static readonly string[][] Levels =
             {
-                new[] { "or", "xor" }, new[] { "and" }, null, new[] { "=", "<>", "<", ">", "<=", ">=" },
+                new[] { "or" }, new[] { "and" }, null, new[] { "=", "<>", "<", ">", "<=", ">=" },
                 new[] { "&" }, new[] { "+", "-" }, new[] { "mod" }, new[] { "\\" }, new[] { "*", "/" },
             };
 
@@ -417,11 +367,6 @@ namespace MSScriptControl
 
             public void Expect(string s)
             {
-                if (!Accept(s)) throw Syntax("Expected '" + s + "'", line);
-            }
-
-            public void ExpectWord(string s)
-            {
                 if (!Accept(s)) throw Syntax("Expected '" + char.ToUpper(s[0]) + s.Substring(1) + "'", line);
             }
 
@@ -438,54 +383,21 @@ namespace MSScriptControl
                 return t.Text;
             }
 
-            public void Statement(Procedure proc, ref int ifs)
+            public void Statement(Procedure proc)
             {
                 if (Accept("dim"))
                 {
                     var names = new List<string>();
                     do names.Add(Name()); while (Accept(","));
-                    proc.Body.Add(new Stmt("dim", line, null, names.ToArray()));
+                    proc.Body.Add(new Stmt(line, names.ToArray()));
                 }
-                else if (Accept("if"))
+                else
                 {
-                    proc.Body.Add(new Stmt("if", line, Expression()));
-                    ExpectWord("then");
-                    if (Peek == null) { ifs++; return; }
-                    Simple(proc);
-                    if (Accept("else"))
-                    {
-                        proc.Body.Add(new Stmt("else", line));
-                        Simple(proc);
-                    }
-                    proc.Body.Add(new Stmt("end", line));
+                    string name = Name();
+                    Expect("=");
+                    proc.Body.Add(new Stmt(line, new[] { name }, Expression()));
                 }
-                else if (Is("elseif") || Is("else"))
-                {
-                    if (ifs == 0) throw Syntax("'" + Peek.Text + "' without 'If'", line);
-                    if (Accept("else"))
-                        proc.Body.Add(new Stmt("else", line));
-                    else
-                    {
-                        p++;
-                        proc.Body.Add(new Stmt("elseif", line, Expression()));
-                        ExpectWord("then");
-                    }
-                }
-                else Simple(proc);
                 End();
-            }
-
-            void Simple(Procedure proc)
-            {
-                if (Accept("exit"))
-                {
-                    ExpectWord(proc.IsFunction ? "function" : "sub");
-                    proc.Body.Add(new Stmt("exit", line));
-                    return;
-                }
-                string name = Name();
-                Expect("=");
-                proc.Body.Add(new Stmt("let", line, Expression(), name));
             }
 
             public Expr Expression() => Level(0);
@@ -512,22 +424,9 @@ namespace MSScriptControl
 
             Expr Unary()
             {
-                if (Accept("+")) return Unary();
-                if (!Accept("-")) return Power();
+                if (!Accept("-")) return Primary();
                 Expr e = Unary();
                 return s => Negate(e(s));
-            }
-
-            Expr Power()
-            {
-                Expr left = Primary();
-                while (Accept("^"))
-                {
-                    bool negative = Accept("-");
-                    Expr l = left, r = Primary();
-                    left = s => Binary("^", l(s), negative ? Negate(r(s)) : r(s));
-                }
-                return left;
             }
 
             Expr Primary()
@@ -547,7 +446,6 @@ namespace MSScriptControl
                 }
                 if (Accept("true")) return s => true;
                 if (Accept("false")) return s => false;
-                if (Accept("empty")) return s => null;
                 if (t.Kind != 'i' || Reserved.Contains(t.Text)) throw Syntax("Expected expression at '" + t.Text + "'", line);
                 p++;
                 var args = new List<Expr>();
