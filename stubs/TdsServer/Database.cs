@@ -1,3 +1,4 @@
+// Part of the SQL Server stand-in (see Program.cs): the SQLite database that runs the SQL.
 using System.Data;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;

@@ -1,6 +1,6 @@
 // Stand-in for SQL Server: a small TDS server that runs the application's SQL on SQLite.
 //
-//   dotnet TdsServer.dll --port 14330 --database /path/app.db --scripts /work/main/db
+//   dotnet TdsServer.dll --port 14330 --database /path/app.db --scripts db
 //
 // If the database file does not exist it is created and every *.sql in the scripts folder is run, in name
 // order, in batches separated by lines holding only GO. Listens on 127.0.0.1 only; clients connect with
