@@ -18,17 +18,12 @@ public class BindControl
         HDDatabase objHDb = new HDDatabase();
         try
         {
-            int intBindId;
-            if (!int.TryParse(bindId, out intBindId))
-            {
-                return "";
-            }
             DataTable dt = new DataTable();
             using (SqlConnection con = objHDb.GetConnection())
             using (SqlCommand cmd = new SqlCommand("select bind_table, bind_value, bind_text from sy_bnd where bind_id=@bind_id", con))
             using (SqlDataAdapter sda = new SqlDataAdapter(cmd))
             {
-                cmd.Parameters.AddWithValue("@bind_id", intBindId);
+                cmd.Parameters.AddWithValue("@bind_id", bindId);
                 sda.Fill(dt);
             }
             if (dt.Rows.Count == 0)

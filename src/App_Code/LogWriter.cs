@@ -42,21 +42,6 @@ public class LogWriter
     /// <returns>Returns log file path</returns>
     private static string getLogPath()
     {
-        string strFile = ConfigurationManager.AppSettings["LogFile"];
-        if (string.IsNullOrEmpty(strFile))
-        {
-            strFile = "App_Data/import.log";
-        }
-        strFile = strFile.Replace('\\', Path.DirectorySeparatorChar).Replace('/', Path.DirectorySeparatorChar);
-        if (Path.IsPathRooted(strFile))
-        {
-            return strFile;
-        }
-        string strRoot = HttpRuntime.AppDomainAppPath;
-        if (string.IsNullOrEmpty(strRoot))
-        {
-            strRoot = AppDomain.CurrentDomain.BaseDirectory;
-        }
-        return Path.Combine(strRoot, strFile);
+        return Path.Combine(HttpRuntime.AppDomainAppPath, ConfigurationManager.AppSettings["LogFile"]);
     }
 }

@@ -26,7 +26,7 @@ public class Master
     /// Fill the form's controls p_[pageset]_[column] from the record af_row_id = pk
     /// </summary>
     /// <param name="pageInfo">DataSet with tables "Page" and "Page Controls"</param>
-    /// <param name="form">form holding the controls (the page when null)</param>
+    /// <param name="form">form holding the controls</param>
     /// <param name="pk">af_row_id of the record</param>
     /// <returns>Returns false when the record can't be loaded</returns>
     public bool EditOperation(DataSet pageInfo, Control form, string pk)
@@ -50,7 +50,6 @@ public class Master
             }
 
             DataRow dr = dt.Rows[0];
-            Control root = form != null ? form : HttpContext.Current.Handler as Control;
             DynamicDisplayI objDis = new DynamicDisplayI();
             string strPrefix = "p_" + drPage["pageset_id"].ToString() + "_";
             foreach (DataRow drCtrl in pageInfo.Tables["Page Controls"].Rows)
@@ -60,7 +59,7 @@ public class Master
                 {
                     continue;
                 }
-                Control ctrl = objDis.FindControl(root.Controls, strPrefix + strCol);
+                Control ctrl = objDis.FindControl(form.Controls, strPrefix + strCol);
                 if (ctrl != null)
                 {
                     setControlValue(ctrl, dr[strCol]);

@@ -14,24 +14,6 @@ public class PageInfoLoad
     /// <returns>Returns DataSet with tables "Page" (sy_pg rows plus pageset_id) and "Page Controls" (sy_pg_ctr rows)</returns>
     public DataSet GetPageSetPageCtrlInfo(string pagesetId)
     {
-        return loadPageSet(pagesetId);
-    }
-
-    /// <summary>
-    /// Page set's page controls, as used to look up columns for search and import
-    /// </summary>
-    /// <param name="pagesetId">sy_pgs.pageset_id</param>
-    /// <returns>Returns DataSet with tables "Page" and "Page Controls"</returns>
-    public DataSet GetPageSetPagesSrchInfo(string pagesetId)
-    {
-        return loadPageSet(pagesetId);
-    }
-
-    /// <summary>
-    /// Read tables "Page" and "Page Controls" of a page set
-    /// </summary>
-    private DataSet loadPageSet(string pagesetId)
-    {
         DataSet ds = new DataSet();
         HDDatabase objHDb = new HDDatabase();
         string strJoin = " from sy_pg pg"
@@ -57,6 +39,16 @@ public class PageInfoLoad
             objHDb = null;
         }
         return ds;
+    }
+
+    /// <summary>
+    /// Page set's page controls, as used to look up columns for search and import
+    /// </summary>
+    /// <param name="pagesetId">sy_pgs.pageset_id</param>
+    /// <returns>Returns DataSet with tables "Page" and "Page Controls"</returns>
+    public DataSet GetPageSetPagesSrchInfo(string pagesetId)
+    {
+        return GetPageSetPageCtrlInfo(pagesetId);
     }
 
     /// <summary>

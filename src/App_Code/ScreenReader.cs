@@ -14,7 +14,7 @@ public class ScreenReader
     /// p_[pagesetId]_[control_attrib_id] found under form
     /// </summary>
     /// <param name="pagesetId">page set id, prefix of the control IDs</param>
-    /// <param name="form">form holding the controls (the page when null)</param>
+    /// <param name="form">form holding the controls</param>
     /// <param name="pageInfo">DataSet with tables "Page" and "Page Controls"</param>
     /// <param name="isInsert">true: af_row_id is a new key; false: af_row_id is read from the form</param>
     /// <returns>Returns DataSet with one table (the page's table) holding one row</returns>
@@ -23,7 +23,6 @@ public class ScreenReader
         DataSet ds = new DataSet();
         try
         {
-            Control root = form != null ? form : HttpContext.Current.Handler as Control;
             DynamicDisplayI objDis = new DynamicDisplayI();
             DataTable dt = new DataTable(pageInfo.Tables["Page"].Rows[0]["page_table_name"].ToString());
             ds.Tables.Add(dt);
@@ -36,7 +35,7 @@ public class ScreenReader
                 {
                     continue;
                 }
-                Control ctrl = objDis.FindControl(root.Controls, "p_" + pagesetId + "_" + strCol);
+                Control ctrl = objDis.FindControl(form.Controls, "p_" + pagesetId + "_" + strCol);
                 if (ctrl == null)
                 {
                     continue;
