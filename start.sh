@@ -2,7 +2,8 @@
 # Builds the screen, then starts the SQL Server stand-in (stubs/TdsServer) and Apache with
 # mod_mono serving the site on 127.0.0.1:$PORT (default 8080). Apache's workers run as www-data,
 # so the site is served from a copy under $RUN_DIR (default /var/tmp/import-screen) that
-# www-data owns, wherever this checkout lies. Stop both with ./stop.sh.
+# www-data owns (App_Data, for the log and customer code's files, included), wherever this
+# checkout lies. Stop both with ./stop.sh.
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$PWD
@@ -15,7 +16,7 @@ SQL_PORT=$(grep -o 'Data Source=127.0.0.1,[0-9]*' Web_Root/web.config | cut -d, 
 dotnet build src/ImportScreen.csproj -nologo -v q
 dotnet build stubs/TdsServer/TdsServer.csproj -nologo -v q -o "$RUN/tds"
 
-mkdir -p "$SITE" "$RUN/home"
+mkdir -p "$SITE/App_Data" "$RUN/home"
 cp -a Web_Root/. "$SITE/"
 chown -R www-data:www-data "$SITE" "$RUN/home"
 
