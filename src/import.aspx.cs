@@ -122,7 +122,10 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
         p_simple_import_target_object.Attributes.Add("onchange", "javascript:ResetMessage(); ClearDownloadTemplate();");
 
         //Log menu click
-        objSecurity.logMenuClick(Request.QueryString["mn"].ToString());
+        if (Request.QueryString["mn"] != null)
+        {
+            objSecurity.logMenuClick(Request.QueryString["mn"].ToString());
+        }
 
         //Variable 'hfRequestURL' contains url of previous screen
         setRequestURL();
@@ -243,7 +246,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
     /// </summary>
     private void setRequestURL()
     {
-        if (!IsPostBack)
+        if (!IsPostBack && Request.UrlReferrer != null)
         {
             hfRequestURL.Value = Request.UrlReferrer.ToString();
         }
@@ -757,7 +760,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
 
             //Get first line, if there is atleast 1 character to read in file.
             if (sFirstline != String.Empty)
-                sFirstline = sFirstline.Substring(0, sFirstline.IndexOf("\r\n"));
+                sFirstline = sFirstline.Split('\n')[0].TrimEnd('\r');
             SR.Close();
             SR = null;
         }
@@ -768,6 +771,10 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
         }
         finally
         {
+            if (SR != null)
+            {
+                SR.Close();
+            }
             SR = null;
         }
         return sFirstline;
@@ -917,7 +924,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
 
         try
         {
-            while (strLine.IndexOf("\r\n") < 0)
+            while (!strLine.EndsWith("\n"))
             {
                 strLine = strLine + Convert.ToChar(reducingContent.Read());
             }
@@ -925,7 +932,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
         }
         catch (Exception eEx)
         {
-            strLine = reducingContent.ReadToEnd();
+            strLine = strLine + reducingContent.ReadToEnd();
             if (strLine == "")
             {
                 return null;
@@ -972,7 +979,8 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                 DataRow dr = dtSecond.NewRow();
                 string[] data = text.Split(new char[] { ',' });
                 data = handleTextQualifier(data, ',', "\"");
-                for (int i =  0; i < data.Length; i++)
+                //Fields beyond the column headers (such as a trailing comma) have no column
+                for (int i =  0; i < data.Length && i < dtSecond.Columns.Count; i++)
                 {
                     dr[i] = removeStringFromString(data[i].ToString().Trim(), "\"");
                 }
@@ -1516,7 +1524,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
         try
         {
             HDDatabase objHDB = new HDDatabase();
-            string strPageId = objHDB.GetColumnValue("select af_row_id from sy_pg where [object_id]='(select object_id from sy_obj where af_row_id='" + targetObject.Replace("'", "''") + "')'");
+            string strPageId = objHDB.GetColumnValue("select af_row_id from sy_pg where [object_id]=(select object_id from sy_obj where af_row_id='" + targetObject.Replace("'", "''") + "')");
             strEventFunction = objHDB.GetColumnValue("select page_event from sy_pg_evnt where page_id='" + strPageId + "'");
 
             if (strEventFunction.Trim() != null && strEventFunction.Trim() != "")
@@ -2013,8 +2021,8 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                         }
 
                         obj = MyScript1.Run(ProcName, ref parameters);
-                        MyScript1 = null;
                     }
+                    MyScript1 = null;
                 }
             }
         }
@@ -2398,7 +2406,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                 DSControls.AcceptChanges();
 
                 //Check auto add events
-                bool blnAuto_ADD = DSControls.Tables["import_temp"].Rows[0]["autoadd_linked_records"] != DBNull.Value && Convert.ToBoolean(DSControls.Tables["import_temp"].Rows[0]["autoadd_linked_records"].ToString());
+                bool blnAuto_ADD = DSControls.Tables.Contains("import_temp") && DSControls.Tables["import_temp"].Rows[0]["autoadd_linked_records"] != DBNull.Value && Convert.ToBoolean(DSControls.Tables["import_temp"].Rows[0]["autoadd_linked_records"].ToString());
 
                 // Assign values into bind controls
                 UpdateBindValues(ref ds, ref DSControls, blnAuto_ADD);
@@ -3427,8 +3435,14 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
             
             if (objC != null)
             {
-                HiddenField hf = (HiddenField)objC;
-                af_row_ids = hf.Value;
+                //The hidden field's posted value can be changed in the browser: take the records stored for this import
+                using (SqlConnection con = objHDb.GetConnection())
+                {
+                    SqlCommand cmdRecords = new SqlCommand("select inserted_records from sy_simple_import_statistics where af_row_id = @af_row_id", con);
+                    cmdRecords.Parameters.AddWithValue("@af_row_id", strImportStatsGUID);
+                    con.Open();
+                    af_row_ids = Convert.ToString(cmdRecords.ExecuteScalar());
+                }
             }
             
             if (af_row_ids.Trim() != "")
@@ -3869,8 +3883,14 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
             {
                 DataRow[] dr = dsSource.Tables[0].Select(sColName + "<>''");
                 string sSep = sDataType == "NU" || sDataType == "AN" || sDataType == "FL" ? "" : "'";
+                decimal dNumber;
                 for (int i = 0; i < dr.Length; i++)
                 {
+                    //A value that goes in without quotes must be a number
+                    if (sSep == "" && !decimal.TryParse(dr[i][sColName].ToString(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out dNumber))
+                    {
+                        continue;
+                    }
                     sValues.Append(sSep + dr[i][sColName].ToString().Replace("'", "''") + sSep + ",");
                 }
             }

@@ -60,12 +60,15 @@ public class EventTests : IDisposable
         // With its parameter taken from the application variable, the function divides by zero.
         RegisterSimpleEvent("Ratio", "Function Ratio" + tag + "(qty)\r\n  Ratio" + tag + " = 10 / qty\r\nEnd Function", "{@zero" + tag + "}");
         RegisterSimpleEvent("Broken", "Function Broken" + tag + "(qty)\r\n  Broken" + tag + " = qty *\r\nEnd Function", "1");
+        // Each function of an event's code runs; the second of these two divides by zero.
+        RegisterSimpleEvent("Pair", "Function First" + tag + "(qty)\r\n  First" + tag + " = qty\r\nEnd Function\r\nFunction Second" + tag + "(qty)\r\n  Second" + tag + " = 10 / qty\r\nEnd Function", "{@zero" + tag + "}");
 
         Browser browser = await ImportTests.Import("contacts.csv", ImportTests.Csv("email,last_name", tag + ",One", tag + ",Two"));
 
         Assert.Contains("2 out of 2 records imported.", browser.Text("lblStatusUpload"));
         Assert.Contains("executeEvent : Error : VBScript runtime error: Division by zero (in 'Ratio" + tag + "', line 2)", Log);
         Assert.Contains("executeEvent : Error : VBScript compilation error", Log);
+        Assert.Contains("executeEvent : Error : VBScript runtime error: Division by zero (in 'Second" + tag + "', line 5)", Log);
         string ids = string.Concat(Db.Rows("select af_row_id from contacts where email = $0", tag).Select(r => r["af_row_id"] + ";"));
         Assert.Equal(2, ids.Split(';', StringSplitOptions.RemoveEmptyEntries).Length);
         string[] call = File.ReadAllText(eventsLog).Trim().Split(' ');

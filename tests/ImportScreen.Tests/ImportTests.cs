@@ -5,7 +5,7 @@ namespace ImportScreen.Tests;
 /// <summary>Importing CSV files into the target tables, and the mistakes the screen checks.</summary>
 public class ImportTests
 {
-    /// <summary>A CSV file as the screen reads it: lines ending in CRLF.</summary>
+    /// <summary>A CSV file with lines ending in CRLF.</summary>
     public static byte[] Csv(params string[] lines) => Encoding.UTF8.GetBytes(string.Join("\r\n", lines) + "\r\n");
 
     /// <summary>Imports a file into the chosen target object from a signed-in screen.</summary>
@@ -49,6 +49,34 @@ public class ImportTests
         Dictionary<string, object> statistics = Db.Rows("select * from sy_simple_import_statistics where import = $0", record["af_row_id"]).Single();
         Assert.Equal(("Completed", 3L, 3L), (statistics["status"], statistics["source_count"], statistics["total_count"]));
         Assert.Contains("companies(" + bea["company_id"] + ";)", (string)statistics["inserted_records"]);
+    }
+
+    [Fact]
+    public async Task Lines_ending_in_LF_alone_a_trailing_comma_and_a_last_line_without_a_break_are_imported()
+    {
+        string tag = Guid.NewGuid().ToString("N");
+
+        await Import("contacts.csv", Encoding.UTF8.GetBytes("email,last_name\r\n" + tag + ",One,\r\n" + tag + ",Two"));
+        await Import("contacts.csv", Encoding.UTF8.GetBytes("email,last_name\n" + tag + ",Three\n" + tag + ",Four\n"));
+
+        Assert.Equal(new object[] { "Four", "One", "Three", "Two" }, Db.Rows("select last_name from contacts where email = $0 order by last_name", tag).Select(r => r["last_name"]));
+    }
+
+    [Fact]
+    public async Task A_target_without_lookup_fields_takes_its_defaults()
+    {
+        string tag = Guid.NewGuid().ToString("N");
+        Db.Execute("update sy_pg_ctr set default_value = 'Nowhere' where af_row_id = 'ctr_companies_city'");
+        try
+        {
+            await Import("companies.csv", Csv("company_name,city", "A " + tag + ",", "B " + tag + ",Paris"), target: "obj_companies");
+
+            Assert.Equal(new object[] { "Nowhere", "Paris" }, Db.Rows("select city from companies where company_name like $0 order by company_name", "% " + tag).Select(r => r["city"]));
+        }
+        finally
+        {
+            Db.Execute("update sy_pg_ctr set default_value = null where af_row_id = 'ctr_companies_city'");
+        }
     }
 
     [Theory]

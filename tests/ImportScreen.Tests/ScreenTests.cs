@@ -23,6 +23,16 @@ public class ScreenTests
     }
 
     [Fact]
+    public async Task The_screen_opens_without_a_menu_link_or_a_referrer()
+    {
+        Browser browser = await Browser.SignedIn();
+        await browser.Get("import.aspx");
+
+        Assert.Equal(System.Net.HttpStatusCode.OK, browser.Response.StatusCode);
+        Assert.Contains("Import from Excel/CSV", browser.Text("lblHeader"));
+    }
+
+    [Fact]
     public async Task Without_sign_in_the_screen_goes_to_the_sign_in()
     {
         Browser browser = new Browser();
