@@ -3436,13 +3436,9 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
             if (objC != null)
             {
                 //The hidden field's posted value can be changed in the browser: take the records stored for this import
-                using (SqlConnection con = objHDb.GetConnection())
-                {
-                    SqlCommand cmdRecords = new SqlCommand("select inserted_records from sy_simple_import_statistics where af_row_id = @af_row_id", con);
-                    cmdRecords.Parameters.AddWithValue("@af_row_id", strImportStatsGUID);
-                    con.Open();
-                    af_row_ids = Convert.ToString(cmdRecords.ExecuteScalar());
-                }
+                SqlCommand cmdRecords = new SqlCommand("select inserted_records from sy_simple_import_statistics where af_row_id = @af_row_id");
+                cmdRecords.Parameters.AddWithValue("@af_row_id", strImportStatsGUID);
+                af_row_ids = objHDb.GetColumnValue(cmdRecords);
             }
             
             if (af_row_ids.Trim() != "")

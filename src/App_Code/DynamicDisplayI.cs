@@ -84,14 +84,9 @@ public class DynamicDisplayI
             }
             string strSql = "select lkp.[" + valueColumn + "] from [" + table + "] usr inner join [" + lookupTable + "] lkp"
                 + " on lkp.[" + keyColumn + "]=usr.[" + column + "] where usr.af_row_id=@user_id";
-            using (SqlConnection con = objHDb.GetConnection())
-            using (SqlCommand cmd = new SqlCommand(strSql, con))
-            {
-                cmd.Parameters.AddWithValue("@user_id", HttpContext.Current.Session["user_afrowid"].ToString());
-                con.Open();
-                object objVal = cmd.ExecuteScalar();
-                return objVal == null || objVal == DBNull.Value ? "" : objVal.ToString();
-            }
+            SqlCommand cmd = new SqlCommand(strSql);
+            cmd.Parameters.AddWithValue("@user_id", HttpContext.Current.Session["user_afrowid"].ToString());
+            return objHDb.GetColumnValue(cmd);
         }
         catch (Exception ex)
         {

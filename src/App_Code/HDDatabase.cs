@@ -63,19 +63,27 @@ public class HDDatabase
     /// </summary>
     public string GetColumnValue(string sql)
     {
+        return GetColumnValue(new SqlCommand(sql));
+    }
+
+    /// <summary>
+    /// First column of the first row of a (parameterized) command, run on a new connection, as text; "" when nothing is found
+    /// </summary>
+    public string GetColumnValue(SqlCommand cmd)
+    {
         object objVal = null;
         try
         {
             using (SqlConnection con = GetConnection())
-            using (SqlCommand cmd = new SqlCommand(sql, con))
             {
+                cmd.Connection = con;
                 con.Open();
                 objVal = cmd.ExecuteScalar();
             }
         }
         catch (Exception ex)
         {
-            LogWriter.WriteLog("HDDatabase.GetColumnValue: Error: " + ex.Message + " SQL: " + sql);
+            LogWriter.WriteLog("HDDatabase.GetColumnValue: Error: " + ex.Message + " SQL: " + cmd.CommandText);
             throw;
         }
         if (objVal == null || objVal == DBNull.Value)
@@ -137,27 +145,9 @@ public class HDDatabase
     /// <param name="member">member name, e.g. "batch_size"</param>
     public string getAcrMemValue(string acrId, string member)
     {
-        object objVal = null;
-        try
-        {
-            using (SqlConnection con = GetConnection())
-            using (SqlCommand cmd = new SqlCommand("select member_value from sy_acr_mem where acr_id=@acr_id and member_name=@member_name", con))
-            {
-                cmd.Parameters.AddWithValue("@acr_id", acrId);
-                cmd.Parameters.AddWithValue("@member_name", member);
-                con.Open();
-                objVal = cmd.ExecuteScalar();
-            }
-        }
-        catch (Exception ex)
-        {
-            LogWriter.WriteLog("HDDatabase.getAcrMemValue: Error: " + ex.Message);
-            throw;
-        }
-        if (objVal == null || objVal == DBNull.Value)
-        {
-            return "";
-        }
-        return objVal.ToString();
+        SqlCommand cmd = new SqlCommand("select member_value from sy_acr_mem where acr_id=@acr_id and member_name=@member_name");
+        cmd.Parameters.AddWithValue("@acr_id", acrId);
+        cmd.Parameters.AddWithValue("@member_name", member);
+        return GetColumnValue(cmd);
     }
 }

@@ -20,19 +20,9 @@ public class PageIcons
     /// <returns>Returns the img tag</returns>
     public string geticontextfrompageset(string pagesetId, int size)
     {
-        string strIcon = "";
-        HDDatabase objHDb = new HDDatabase();
-        using (SqlConnection con = objHDb.GetConnection())
-        using (SqlCommand cmd = new SqlCommand("select icon from sy_pgs where af_row_id=@af_row_id", con))
-        {
-            cmd.Parameters.AddWithValue("@af_row_id", pagesetId);
-            con.Open();
-            object objVal = cmd.ExecuteScalar();
-            if (objVal != null && objVal != DBNull.Value)
-            {
-                strIcon = objVal.ToString().Trim();
-            }
-        }
+        SqlCommand cmd = new SqlCommand("select icon from sy_pgs where af_row_id=@af_row_id");
+        cmd.Parameters.AddWithValue("@af_row_id", pagesetId);
+        string strIcon = new HDDatabase().GetColumnValue(cmd).Trim();
         if (strIcon == "")
         {
             strIcon = strdefaulticon;

@@ -44,15 +44,11 @@ public class security
                 + " inner join sy_rol rol on rol.af_row_id=acc.role_id"
                 + " inner join sy_usr_rol usr_rol on usr_rol.role_id=rol.af_row_id"
                 + " where obj.af_row_id=@mn and usr_rol.user_id=@user_id and acc.[read]=1";
-            using (SqlConnection con = objHDb.GetConnection())
-            using (SqlCommand cmd = new SqlCommand(strSql, con))
-            {
-                cmd.Parameters.AddWithValue("@mn", mn);
-                cmd.Parameters.AddWithValue("@user_id", strUser);
-                con.Open();
-                object objCount = cmd.ExecuteScalar();
-                return objCount != null && objCount != DBNull.Value && Convert.ToInt32(objCount) > 0;
-            }
+            SqlCommand cmd = new SqlCommand(strSql);
+            cmd.Parameters.AddWithValue("@mn", mn);
+            cmd.Parameters.AddWithValue("@user_id", strUser);
+            string strCount = objHDb.GetColumnValue(cmd);
+            return strCount != "" && Convert.ToInt32(strCount) > 0;
         }
         catch (Exception ex)
         {
