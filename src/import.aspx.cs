@@ -951,7 +951,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
     /// <returns>Returns DataTable object with import data</returns>
     private DataTable getDataFromFile(string FileName)
     {
-        DataTable dtSecond = null;
+        DataTable dtFileData = null;
         StreamReader SR = null;
         ArrayList arrColumnNames = new ArrayList();
         try
@@ -962,13 +962,13 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
             //Get column name from file
             arrColumnNames = getColumnNamesFromFile(FileName);
             //Create data table
-            dtSecond = new DataTable(getFileNameWithoutExtension(FileName));
+            dtFileData = new DataTable(getFileNameWithoutExtension(FileName));
 
             //Build the columns 
             for (int j = 0; j < arrColumnNames.Count; j++)
             {
                 dcNew = new DataColumn(arrColumnNames[j].ToString().Trim());
-                dtSecond.Columns.Add(dcNew);
+                dtFileData.Columns.Add(dcNew);
             }
             //Get the data 
             string text = getLineByLine(ref SR);
@@ -976,15 +976,15 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
             while (text != null)
             {
 
-                DataRow dr = dtSecond.NewRow();
+                DataRow dr = dtFileData.NewRow();
                 string[] data = text.Split(new char[] { ',' });
                 data = handleTextQualifier(data, ',', "\"");
                 //Fields beyond the column headers (such as a trailing comma) have no column
-                for (int i =  0; i < data.Length && i < dtSecond.Columns.Count; i++)
+                for (int i =  0; i < data.Length && i < dtFileData.Columns.Count; i++)
                 {
                     dr[i] = removeStringFromString(data[i].ToString().Trim(), "\"");
                 }
-                dtSecond.Rows.Add(dr);
+                dtFileData.Rows.Add(dr);
                 text = getLineByLine(ref SR);
             }
         }
@@ -995,7 +995,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
        
         SR.Close();
         SR = null;
-        return dtSecond;
+        return dtFileData;
     }
 
     /// <summary>
@@ -1056,7 +1056,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                     }
                 case "system.boolean":
                     {
-                        strScript += makeDateTimeData(dr[dc.ColumnName]) + ",";
+                        strScript += makeBooleanData(dr[dc.ColumnName]) + ",";
                         break;
                     }
                 default:
@@ -1117,11 +1117,11 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
 
 
     /// <summary>
-    /// To check the column type from dataset and returns db value in dropdown listbox format
+    /// To give a yes/no value as its db value: 1, 0 or null
     /// </summary>
     /// <param name="inp"></param>
     /// <returns></returns>
-    public string makeDateTimeData(object inp)
+    public string makeBooleanData(object inp)
     {
         if (inp == DBNull.Value)
         {
@@ -1488,10 +1488,10 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
             }
 
         }
-        catch (Exception oo)
+        catch (Exception ex)
         {
-            strRetVal = oo.Message;
-            lblStatusUpload.Text = wrapItAsMessage("<img src=\"Images/error.gif\" alt=\"Error\"></img>&nbsp;Error Occured." + oo.Message, true);
+            strRetVal = ex.Message;
+            lblStatusUpload.Text = wrapItAsMessage("<img src=\"Images/error.gif\" alt=\"Error\"></img>&nbsp;Error Occured." + ex.Message, true);
         }
 
         finally
@@ -1640,7 +1640,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
     private void invokeEvent(DataTable PageInfo, ref string FunctionName, ref Hashtable hsAssignControls, DataRow drEventInfo, DataRow[] drSource)
     {           
         HDDatabase objHD = new HDDatabase();
-        DataRow[] drEditinfo = null;
+        DataRow[] drParams = null;
         DataTable dtParams = null;
         if (drEventInfo["Event_Type"].ToString() == "ad")
         {
@@ -1675,7 +1675,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
         }
         else // simple code
         {
-            executeEvent(getEvent(drEventInfo["Event_Function"].ToString(), ref FunctionName, ref drEditinfo, ref dtParams), ref drEditinfo, ref dtParams, PageInfo, ref FunctionName, drEventInfo["Event_Type"].ToString(), ref hsAssignControls, drEventInfo);
+            executeEvent(getEvent(drEventInfo["Event_Function"].ToString(), ref FunctionName, ref drParams, ref dtParams), ref drParams, ref dtParams, PageInfo, ref FunctionName, drEventInfo["Event_Type"].ToString(), ref hsAssignControls, drEventInfo);
         }
     }
 
@@ -1888,8 +1888,8 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                 MyScript1.Language = "vbscript";
                 if (dr["fn_type"].ToString().ToLower() == "expression")
                 {
-                    string Mode = getExpression(ref dr, drEventInfo, ref hsAssignControls, ref PageInfo);
-                    obj = MyScript1.Eval(Mode);
+                    string strExpression = getExpression(ref dr, drEventInfo, ref hsAssignControls, ref PageInfo);
+                    obj = MyScript1.Eval(strExpression);
                 }
                 else
                 {
@@ -1912,17 +1912,17 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                                 Parameters = dtParams.Select("param_name='" + strParametersList[i].Trim() + "'");
                                 if (Parameters.Length > 0)
                                 {
-                                    string Test = Parameters[0]["param_value"].ToString();
-                                    FunctionName += " " + Test + ",";
-                                    if (Test.StartsWith("{!") && Test.EndsWith("}"))
+                                    string strParamValue = Parameters[0]["param_value"].ToString();
+                                    FunctionName += " " + strParamValue + ",";
+                                    if (strParamValue.StartsWith("{!") && strParamValue.EndsWith("}"))
                                     {
                                         Hashtable htParams = (Hashtable)HttpContext.Current.Session["SysVar"];
 
                                         if (htParams != null)
                                         {
-                                            if (htParams.Contains(Test))
+                                            if (htParams.Contains(strParamValue))
                                             {
-                                                parameters[i] = htParams[Test].ToString();
+                                                parameters[i] = htParams[strParamValue].ToString();
                                             }
                                             else
                                             {
@@ -1930,7 +1930,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                                             }
                                         }
                                     }
-                                    else if (Test.StartsWith("{@") && Test.EndsWith("}"))
+                                    else if (strParamValue.StartsWith("{@") && strParamValue.EndsWith("}"))
                                     {
                                         security objSecurity = new security();
                                         Hashtable htVariables = new Hashtable();
@@ -1938,9 +1938,9 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                                         objSecurity = null;
                                         if (htVariables != null)
                                         {
-                                            if (htVariables.Contains(Test))
+                                            if (htVariables.Contains(strParamValue))
                                             {
-                                                parameters[i] = htVariables[Test].ToString();
+                                                parameters[i] = htVariables[strParamValue].ToString();
                                             }
                                             else
                                             {
@@ -1948,9 +1948,9 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                                             }
                                         }
                                     } // end if
-                                    else if (Test.StartsWith("[") && Test.EndsWith("]") && Test.Contains("."))
+                                    else if (strParamValue.StartsWith("[") && strParamValue.EndsWith("]") && strParamValue.Contains("."))
                                     {
-                                        string strComponentName = Test.Substring(Test.IndexOf("[") + 1, Test.IndexOf(".") - (Test.IndexOf("[") + 1));
+                                        string strComponentName = strParamValue.Substring(strParamValue.IndexOf("[") + 1, strParamValue.IndexOf(".") - (strParamValue.IndexOf("[") + 1));
                                         string temp = "Select object_table from sy_obj where object_id='" + strComponentName + "'";
                                         string TableName = objHDB.GetColumnValue(temp);
 
@@ -1959,7 +1959,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                                         temp = "Select multiple_recs_page from sy_pg where page_id = 'p_" + strComponentName + "'";
                                         string strReturnValue = objHDB.GetColumnValue(temp);
                                         bool blnCheck = Convert.ToBoolean(strReturnValue == "" ? "false" : strReturnValue);
-                                        Test = TableName + "." + Test.Substring(Test.IndexOf(".") + 1, Test.Length - 1 - (Test.IndexOf(".") + 1));
+                                        strParamValue = TableName + "." + strParamValue.Substring(strParamValue.IndexOf(".") + 1, strParamValue.Length - 1 - (strParamValue.IndexOf(".") + 1));
                                         //For multi records page
                                         if (blnCheck)
                                         {
@@ -1967,7 +1967,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                                             for (int j = 0; j < PageInfo.Rows.Count; j++)
                                             {
                                                 DataRow drPage = PageInfo.Rows[j];
-                                                parameters[i] = drPage[Test.Substring(Test.IndexOf(".") + 1, (Test.Length - (Test.IndexOf(".") + 1)))].ToString();
+                                                parameters[i] = drPage[strParamValue.Substring(strParamValue.IndexOf(".") + 1, (strParamValue.Length - (strParamValue.IndexOf(".") + 1)))].ToString();
                                                 obj = MyScript1.Run(ProcName, ref parameters);
                                                 if (Event_Type == "v")
                                                 {
@@ -1997,9 +1997,9 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                                         else
                                         {
                                             Hashtable htParams = (Hashtable)HttpContext.Current.Session["SysVar"];
-                                            if (htParams.Contains(Test))
+                                            if (htParams.Contains(strParamValue))
                                             {
-                                                parameters[i] = htParams[Test].ToString();
+                                                parameters[i] = htParams[strParamValue].ToString();
                                             }
                                             else
                                             {
@@ -2009,7 +2009,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                                     } // end if
                                     else
                                     {
-                                        parameters[i] = Test;
+                                        parameters[i] = strParamValue;
                                     }
                                 }
                                 else
@@ -3243,8 +3243,8 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
         try
         {
             //Set unused fields in the import stats grid
-            ArrayList Am = new ArrayList();
-            UnusedFields(ref Am);
+            ArrayList alUnusedFields = new ArrayList();
+            UnusedFields(ref alUnusedFields);
 
             if (dtInput != null)
             {
@@ -3260,7 +3260,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
 
                 foreach (DataColumn DC in dtInput.Columns)
                 {
-                    if (!Am.Contains(DC.ColumnName))
+                    if (!alUnusedFields.Contains(DC.ColumnName))
                     {
                         atBodyCol = new HtmlTableCell();
                         atBodyCol.Attributes.Add("class", "Grid_Header");
@@ -3284,7 +3284,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                     atBodyRow = new HtmlTableRow();
                     foreach (DataColumn DC in dtInput.Columns)
                     {
-                        if (!Am.Contains(DC.ColumnName))
+                        if (!alUnusedFields.Contains(DC.ColumnName))
                         {
                             atBodyCol = new HtmlTableCell();
                             Label Lb = new Label();
@@ -3825,18 +3825,18 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                         string query = oBnd.GetBindSql(dr[i]["control_bind_id"].ToString());
                         if (query != "")
                         {
-                            string stips = string.Empty;
+                            string sBindValues = string.Empty;
                             DataRow[] rows = dsobjects.Tables["Page Controls"].Select("control_bind_id in ('" + dr[i]["control_bind_id"].ToString() + "')");
                             foreach (DataRow dr1 in rows)
                             {
                                 string val = dr1["control_attrib_id"].ToString().ToLower();
-                                stips += GetColValues(val, dr1["control_attrib_type"].ToString(), dsSource);
+                                sBindValues += GetColValues(val, dr1["control_attrib_type"].ToString(), dsSource);
                             }
                             DataRow[] dsbind = dsobjects.Tables["bnd_details"].Select("bind_id ='" + dr[i]["control_bind_id"].ToString() + "'");
-                            if (stips != "" && stips.EndsWith(","))
+                            if (sBindValues != "" && sBindValues.EndsWith(","))
                             {
-                                stips = stips.TrimEnd(',');
-                                query = query.Replace("where 1=1", "where " + dsbind[0]["bind_text"].ToString() + " in (" + stips + ") ");
+                                sBindValues = sBindValues.TrimEnd(',');
+                                query = query.Replace("where 1=1", "where " + dsbind[0]["bind_text"].ToString() + " in (" + sBindValues + ") ");
                             } // end if							
                             sql.Append(query);
                             arTables.Add("bnd_" + dr[i]["control_bind_id"].ToString());
