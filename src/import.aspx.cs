@@ -809,7 +809,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
             strContentArray = handleTextQualifier(strContentArray, ',', "\"");
             for (int i = 0; i < strContentArray.Length; i++)
             {
-                string strRemovedDoubleQuotes = removeStringFromString((strContentArray[i].ToString()).Trim(), "\"");
+                string strRemovedDoubleQuotes = removeStringFromString(strContentArray[i].Trim(), "\"");
                 if (strRemovedDoubleQuotes.Trim() != "")
                 {
                     AlColumns.Add(strRemovedDoubleQuotes);
@@ -880,7 +880,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                     }
                 }
             }
-            return (string[])AlList.ToArray(System.Type.GetType("System.String"));
+            return (string[])AlList.ToArray(typeof(string));
         }
         catch (Exception eExcel)
         {
@@ -982,7 +982,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                 //Fields beyond the column headers (such as a trailing comma) have no column
                 for (int i =  0; i < data.Length && i < dtFileData.Columns.Count; i++)
                 {
-                    dr[i] = removeStringFromString(data[i].ToString().Trim(), "\"");
+                    dr[i] = removeStringFromString(data[i].Trim(), "\"");
                 }
                 dtFileData.Rows.Add(dr);
                 text = getLineByLine(ref SR);
@@ -1029,7 +1029,6 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
     {
         string strScript = "";
         string sOwnerName = "";
-        sOwnerName = "";
 
         strScript = "insert into " + sOwnerName + "[" + tableName + "] (";
 
@@ -1221,9 +1220,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                         break;
 
                     case "created_at":
-                        DateTime dt1 = DateTime.Now;
-                        DateTime dtCurrent = dt1.ToUniversalTime();
-                        val = dtCurrent.ToString();
+                        val = DateTime.Now.ToUniversalTime().ToString();
                         break;
 
                     case "modified_by":
@@ -1231,8 +1228,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                         break;
 
                     case "modified_at":
-                        DateTime dt2 = DateTime.Now;
-                        val = dt2.ToUniversalTime().ToString();                 
+                        val = DateTime.Now.ToUniversalTime().ToString();
                         break;
 
                     default:
@@ -1905,7 +1901,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                             FunctionName += " with parameter(s) :";
                             int nIndex = func.IndexOf("(", func.ToLower().IndexOf("function " + ProcName.ToLower())) + 1;
                             int mIndex = func.IndexOf(")", nIndex);
-                            string[] strParametersList = (((func.Substring(nIndex, mIndex - nIndex))).Split(new char[] { ',' }));
+                            string[] strParametersList = func.Substring(nIndex, mIndex - nIndex).Split(new char[] { ',' });
 
                             for (int i = 0; i < strParametersList.Length; i++)
                             {
@@ -2055,8 +2051,6 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
         sFunctionName = "'" + sFunctionName + "' (" + fn_name + ")";
 
         string tempFunID = objHDB.GetColumnValue("select af_row_id from my_function_register where id='" + EventFunction + "'");
-        Cmd = "select * from my_fn_register_child where id='" + tempFunID + "'";
-        objHDB.GetDataTable(Cmd).Select();
         Cmd = "select * from my_fn_register_child where id ='" + tempFunID + "'";
         Params = objHDB.GetDataTable(Cmd);
         Cmd = "select * from my_function where fn_name='" + fn_name + "'";
@@ -2120,12 +2114,9 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                 arg.SetValue(addAdditionalParam(drSource), arg.Length - 1);
             }
 
-            object objRet;  
-            
             try
             {
-                objRet = m.Invoke(instance, arg);
-                oRetVal = objRet;
+                oRetVal = m.Invoke(instance, arg);
             }
             catch (Exception argEx)
             {
@@ -2284,7 +2275,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
         {
             if (HttpContext.Current.Session["URLs"] != null)
             {
-                return (Navigator.getURL(Request.Url.ToString()));
+                return Navigator.getURL(Request.Url.ToString());
             }
             return hfRequestURL.Value;
         }
@@ -2374,7 +2365,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
         catch (Exception iExp)
         {
             LogWriter.WriteLog("Error :getpageicons() " + iExp.Message);
-            lblHeader.Text = "<img src=" + PageIcons.strdefaulticon.ToString() + "></img>&nbsp;" + lblHeader.Text;
+            lblHeader.Text = "<img src=" + PageIcons.strdefaulticon + "></img>&nbsp;" + lblHeader.Text;
         }
         finally
         {
@@ -2533,15 +2524,15 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
                                     continue;
                             }
 
-                            if (dc.ColumnName.ToString() == "af_row_id" && dc.ColumnName.ToString() != value)
+                            if (dc.ColumnName == "af_row_id" && dc.ColumnName != value)
                             {
                                 drnew[dc] = getHashKey();
                             }
-                            if (dc.ColumnName.ToString() == value)
+                            if (dc.ColumnName == value)
                             {
                                 drnew[dc] = dr["Val"].ToString();
                             }
-                            if (dc.ColumnName.ToString() == text)
+                            if (dc.ColumnName == text)
                             {
                                 drnew[dc] = dr["Fld"].ToString();
                             }
@@ -3044,7 +3035,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
             DataTable dtPage = dsPageInfo.Tables["Page"];
             if (dtPage.Rows.Count > 0)
             {
-                lblHeader.Text = lblHeader.Text + (getTootipIcon(dtPage.Rows[0]));
+                lblHeader.Text = lblHeader.Text + getTootipIcon(dtPage.Rows[0]);
                 Literal lit = new Literal();
                 lit.Text = getTooltipContent(dtPage.Rows[0]);
                 td_Page_ToolTip.Controls.Add(lit);
@@ -3914,7 +3905,7 @@ public class app_frame_import : System.Web.UI.Page, System.Web.SessionState.IReq
         {
             ds = objHDB.GetDataset(Sql);
 
-            if (((ds != null)) && ((sTableName != null)) && ((ds.Tables.Count == sTableName.Length)))
+            if (ds != null && sTableName != null && ds.Tables.Count == sTableName.Length)
             {
                 for (int i = 0; i < ds.Tables.Count; i++)
                 {
